@@ -1,0 +1,345 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// One solo lucky-number round per scene load. It takes the next prepared total, shows a matching
+/// dice pair, and wins only if the total equals the chosen number; every loss reloads the scene.
+/// </summary>
+public class Player_LuckyDice : MonoBehaviour {
+	
+	private int diceNum;
+	private int randomA, randomB;
+	private int sum;
+
+	public GameObject winPanel;
+
+	public UILabel winlblDice;
+	public UILabel winMoney;
+
+	DiceValues_LuckyDice values;
+
+	public GameObject[] diceA = new GameObject[6];
+	public GameObject[] diceB = new GameObject[6];
+
+	public Animation diceAnim_first;
+	public Animation diceAnim_second;
+
+	private int diceResultNum;
+
+	private int rnd;
+
+	/// <summary>
+	/// Static, so the position in the prepared list survives scene reloads. It wraps after 1000
+	/// draws, so the list needs at least 1000 entries.
+	/// </summary>
+	private static int i = 0;
+
+    void Start () {
+		values = GameObject.Find ("DiceInfo").GetComponent<DiceValues_LuckyDice> ();
+		diceNum = GlobalVariables.diceNumber;
+
+        // Same mapping as the doubles mode: indices 0 to 5 adding up to total minus 2, one of the
+        // listed splits picked uniformly. A total outside 2 to 12 leaves both indices at 0.
+        diceResultNum = GameObject.Find("Random").GetComponent<RandomNumber>().listRandomLuckyDice[i];
+        i++;
+        if (i == 1000)
+        {
+            i = 0;
+        }
+
+        switch (diceResultNum) {
+		case 2:
+			randomA = 0;
+			randomB = 0;
+			break;
+
+		case 3:
+			rnd = Random.Range (0, 2);
+			if (rnd == 0) {
+				randomA = 0;
+				randomB = 1;
+			} else {
+				randomA = 1;
+				randomB = 0;
+			}
+			break;
+
+		case 4:
+			rnd = Random.Range (0, 3);
+			if (rnd == 0) {
+				randomA = 0;
+				randomB = 2;
+			} else if (rnd == 1) {
+				randomA = 2;
+				randomB = 0;
+			} else {
+				randomA = 1;
+				randomB = 1;
+			}
+			break;
+
+		case 5:
+			rnd = Random.Range (0, 4);
+			if (rnd == 0) {
+				randomA = 0;
+				randomB = 3;
+			} else if (rnd == 1) {
+				randomA = 1;
+				randomB = 2;
+			} else if (rnd == 2) {
+				randomA = 2;
+				randomB = 1;
+			} else {
+				randomA = 3;
+				randomB = 0;
+			}
+			break;
+
+		case 6:
+			rnd = Random.Range (0, 5);
+			if (rnd == 0) {
+				randomA = 0;
+				randomB = 4;
+			} else if (rnd == 1) {
+				randomA = 1;
+				randomB = 3;
+			} else if (rnd == 2) {
+				randomA = 2;
+				randomB = 2;
+			} else if (rnd == 3) {
+				randomA = 3;
+				randomB = 1;
+			} else {
+				randomA = 4;
+				randomB = 0;
+			}
+			break;
+
+		case 7:
+			rnd = Random.Range (0, 6);
+			if (rnd == 0) {
+				randomA = 0;
+				randomB = 5;
+			} else if (rnd == 1) {
+				randomA = 1;
+				randomB = 4;
+			} else if (rnd == 2) {
+				randomA = 2;
+				randomB = 3;
+			} else if (rnd == 3) {
+				randomA = 3;
+				randomB = 2;
+			} else if (rnd == 4) {
+				randomA = 4;
+				randomB = 1;
+			} else {
+				randomA = 5;
+				randomB = 0;
+			}
+			break;
+
+		case 8:
+			rnd = Random.Range (0, 5);
+			if (rnd == 0) {
+				randomA = 1;
+				randomB = 5;
+			} else if (rnd == 1) {
+				randomA = 2;
+				randomB = 4;
+			} else if (rnd == 2) {
+				randomA = 3;
+				randomB = 3;
+			} else if (rnd == 3) {
+				randomA = 4;
+				randomB = 2;
+			} else {
+				randomA = 5;
+				randomB = 1;
+			}
+			break;
+
+		case 9:
+			rnd = Random.Range (0, 4);
+			if (rnd == 0) {
+				randomA = 2;
+				randomB = 5;
+			} else if (rnd == 1) {
+				randomA = 3;
+				randomB = 4;
+			} else if (rnd == 2) {
+				randomA = 4;
+				randomB = 3;
+			} else {
+				randomA = 5;
+				randomB = 2;
+			}
+			break;
+
+		case 10:
+			rnd = Random.Range (0, 3);
+			if (rnd == 0) {
+				randomA = 3;
+				randomB = 5;
+			} else if (rnd == 1) {
+				randomA = 4;
+				randomB = 4;
+			} else {
+				randomA = 5;
+				randomB = 3;
+			}
+			break;
+
+		case 11:
+			rnd = Random.Range (0, 2);
+			if (rnd == 0) {
+				randomA = 4;
+				randomB = 5;
+			} else {
+				randomA = 5;
+				randomB = 4;
+			}
+			break;
+
+		case 12:
+			randomA = 5;
+			randomB = 5;
+			break;
+		}
+
+		// The shown total is the list value and is not recomputed from the faces.
+		sum = diceResultNum;
+		winlblDice.text = sum.ToString ();
+
+		// Both dice animations must contain a state with this name.
+		diceAnim_first ["CINEMA_4D_Main"].speed = SelectionPopupLuckyDice.animationSpeed;
+		diceAnim_second ["CINEMA_4D_Main"].speed = SelectionPopupLuckyDice.animationSpeed;
+
+		switch (randomA) {
+		case 0:
+			diceA[randomA].SetActive (true);
+			break;
+		
+		case 1:
+			diceA[randomA].SetActive (true);
+			break;
+
+		case 2:
+			diceA[randomA].SetActive (true);
+			break;
+
+		case 3:
+			diceA[randomA].SetActive (true);
+			break;
+
+		case 4:
+			diceA[randomA].SetActive (true);
+			break;
+
+		case 5:
+			diceA[randomA].SetActive (true);
+			break;
+		}
+
+		switch (randomB) {
+		case 0:
+			diceB[randomB].SetActive (true);
+			break;
+
+		case 1:
+			diceB[randomB].SetActive (true);
+			break;
+
+		case 2:
+			diceB[randomB].SetActive (true);
+			break;
+
+		case 3:
+			diceB[randomB].SetActive (true);
+			break;
+
+		case 4:
+			diceB[randomB].SetActive (true);
+			break;
+
+		case 5:
+			diceB[randomB].SetActive (true);
+			break;
+		}
+
+		StartCoroutine ("ResultPanel");
+	}
+
+	IEnumerator ResultPanel() {
+		// Stops waiting as soon as either animation ends.
+		while(diceAnim_first.isPlaying && diceAnim_second.isPlaying) {
+			yield return null;
+		}
+
+		values.CalculateValue (sum);
+
+		// The target is taken from values after CalculateValue, not from the diceNumber read in
+		// Start.
+		diceNum = values.diceNum;
+
+		if (sum == diceNum) {
+			Win ();
+		} else {
+			Lose ();
+		}
+	}
+
+	void Win() {
+		IncrementWinCount ();
+		if (GlobalVariables.isAuto) {
+			if (GlobalVariables.isMobile) {
+				SceneManager.LoadScene ("scLuckyDiceMobile");
+			} else {
+				SceneManager.LoadScene ("scLuckyDice");
+			}
+		} else {
+			// The selection popup is hidden before the win panel shows. In auto mode the scene
+			// reloads instead and no panel appears.
+			GameObject.Find ("ButtonManager").GetComponent<SelectionPopupLuckyDice> ().objPivot.SetActive (false);
+			winPanel.SetActive (true);
+			winMoney.text = values.result ().ToString ();
+		}
+	}
+
+	void Lose() {
+		IncrementLoseCount ();
+		if(GlobalVariables.isAuto) {
+			if (GlobalVariables.isMobile) {
+				SceneManager.LoadScene ("scLuckyDiceMobile");
+			} else {
+				SceneManager.LoadScene ("scLuckyDice");
+			}
+		} else {
+            if (GlobalVariables.isMobile)
+            {
+                SceneManager.LoadScene("scLuckyDiceMobile");
+            }
+            else
+            {
+                SceneManager.LoadScene("scLuckyDice");
+            }
+        }
+	}
+
+	/// <summary>
+	/// Persistent counters that start from 0 when the key is missing.
+	/// </summary>
+	void IncrementWinCount() {
+		int winCount = PlayerPrefs.GetInt ("WinCountLucky", 0);
+		winCount += 1;
+
+		PlayerPrefs.SetInt ("WinCountLucky", winCount);
+	}
+
+	void IncrementLoseCount() {
+		int loseCount = PlayerPrefs.GetInt ("LoseCountLucky", 0);
+		loseCount += 1;
+
+		PlayerPrefs.SetInt ("LoseCountLucky", loseCount);
+	}
+}
