@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.Rendering;
 
 /// <summary>
 /// Scene-level coordinator for a two-player round. It shows the bet screen, the turn banner and the

@@ -14,7 +14,7 @@ public class PlayerNetwork : MonoBehaviour
     private PhotonView PhotonView;
     private int PlayersInGame = 0;
 
-    public string betAmount;
+    public string betAmount { get { return GlobalVariables.betAmount_P2P.ToString(); } }
     public string roomTitle;
 
     public int user_turn;

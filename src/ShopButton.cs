@@ -28,9 +28,8 @@ public class ShopButton : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        // With no saved key this reads an empty string. FromJson then gives null, and the index
-        // below throws.
-        string jsonStr = PlayerPrefs.GetString("UnlockSettings");
+        // With no saved key this reads an empty object, so every dice starts locked.
+        string jsonStr = PlayerPrefs.GetString("UnlockSettings", "{}");
 
         diceSettings = JsonUtility.FromJson<UnlockedDiceSettings>(jsonStr);
 
