@@ -17,9 +17,8 @@ public class DiceManagerPvP : MonoBehaviour
 
     private bool opponentRolled;
 
-    // Rolls and timers started so far, so a timer can tell whether its turn is still on.
+    // Rolls so far; every turn starts after a roll, so a timer can tell whether its turn is still on.
     private int rolls;
-    private int timers;
 
     public bool OpponentRolled
     {
@@ -68,12 +67,11 @@ public class DiceManagerPvP : MonoBehaviour
     /// </summary>
     public IEnumerator AutoRollTimer()
     {
-        int timer = ++timers;
         int rollsAtStart = rolls;
 
         yield return new WaitForSeconds(autoRollTime);
 
-        if (timer != timers || rolls != rollsAtStart || rolling || opponentRolled)
+        if (rolls != rollsAtStart || rolling || opponentRolled)
         {
             yield break;
         }
