@@ -159,7 +159,7 @@ public class MatchTests : World
         {
             Host.Set(match, tween, Active(tween, typeof(UIPlayTween)).GetComponent<UIPlayTween>());
         }
-        GameObject score = Program.Make("Score");
+        GameObject score = Active("Score");
         Child(score, "ScoreLabel", true, typeof(UILabel));
         Host.Set(match, "scoreTweenPanel", score);
         Host.Set(go.GetComponent<DiceManagerPvP>(), "dice", Dice<DiceMovementHost>("HostDice"));
