@@ -54,7 +54,7 @@ public class PhotonView : MonoBehaviour
     {
         foreach (MonoBehaviour script in GetComponents<MonoBehaviour>())
         {
-            MethodInfo method = script.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            MethodInfo method = Host.Find(script.GetType(), methodName, parameters.Length);
             if (method != null && method.IsDefined(typeof(PunRPC), true)) Host.Invoke(script, method, parameters);
         }
     }
