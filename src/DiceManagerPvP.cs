@@ -83,5 +83,10 @@ public class DiceManagerPvP : MonoBehaviour
         {
             Roll(true);
         }
+        else if (PhotonNetwork.playerList.Length > 1)
+        {
+            // The opponent's client rolls this turn, so this player may not roll it too.
+            PlayerManagement.Instance.DeactivateButton();
+        }
     }
 }

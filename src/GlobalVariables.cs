@@ -52,6 +52,6 @@ public static class GlobalVariables
     public static int betAmount_UnderOver = 50;
     public static int UnderOver_MAX_BETAMOUNT = 5000;
 
-    // The two-player stake.
-    public static int betAmount_P2P = 50;
+    // The two-player stake: the bet chosen on the P2P screen.
+    public static int betAmount_P2P { get { return betAmount_Doubles; } }
 }

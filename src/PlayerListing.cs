@@ -24,8 +24,8 @@ public class PlayerListing : MonoBehaviour
     }
 
 	/// <summary>
-	/// Both labels show the local userName rather than the given player's name, and slot 0 of
-	/// playerName is overwritten each time.
+	/// Both labels show the given player's name, and slot 0 of playerName is overwritten with the
+	/// local userName each time.
 	/// </summary>
 	public void ApplyPhotonPlayer(PhotonPlayer photonPlayer)
     {
@@ -33,12 +33,12 @@ public class PlayerListing : MonoBehaviour
 
         if (PlayerName != null)
         {
-            PlayerName.text = GlobalVariables.userName;
+            PlayerName.text = photonPlayer.NickName;
         }
 
         if (PlayerNameButton != null)
         {
-            PlayerNameButton.text = GlobalVariables.userName;
+            PlayerNameButton.text = photonPlayer.NickName;
         }
 
         PlayerNetwork.Instance.playerName[0] = GlobalVariables.userName;

@@ -124,14 +124,14 @@ public class PlayerManagement : MonoBehaviour
         {
             playerNames[0].text = GlobalVariables.userName;
             playerNames[1].text = GlobalVariables.userName;
-            playerNames[2].text = PhotonNetwork.playerList[0].NickName;
-            playerNames[3].text = PhotonNetwork.playerList[0].NickName;
+            playerNames[2].text = PhotonNetwork.otherPlayers[0].NickName;
+            playerNames[3].text = PhotonNetwork.otherPlayers[0].NickName;
 
         }
         else
         {
-            playerNames[0].text = PhotonNetwork.playerList[0].NickName;
-            playerNames[1].text = PhotonNetwork.playerList[0].NickName;
+            playerNames[0].text = PhotonNetwork.otherPlayers[0].NickName;
+            playerNames[1].text = PhotonNetwork.otherPlayers[0].NickName;
             playerNames[2].text = GlobalVariables.userName;
             playerNames[3].text = GlobalVariables.userName;
             
@@ -267,10 +267,10 @@ public class PlayerManagement : MonoBehaviour
     public void ChangePlayerTurnText()
     {
         // An original master left alone is still master, so masterTurn covers it. A promoted guest
-        // is master too, so it needs the extra solo check for turn 1.
+        // is master too, so it is left out of masterTurn and needs the extra solo check for turn 1.
         bool opponentDisconnected = PhotonNetwork.playerList.Length < 2;
         
-        bool masterTurn = PhotonNetwork.isMasterClient && PlayerNetwork.Instance.user_turn == 0;
+        bool masterTurn = PhotonNetwork.isMasterClient && PlayerNetwork.Instance.user_turn == 0 && !PlayerTwoBecameMaster();
             
         bool guestTurn = !PhotonNetwork.isMasterClient && PlayerNetwork.Instance.user_turn == 1;
         

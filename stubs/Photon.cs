@@ -72,6 +72,7 @@ public static class PhotonNetwork
     public static bool connected;
     public static PhotonPlayer player;
     public static PhotonPlayer[] playerList;
+    public static PhotonPlayer[] otherPlayers { get { return System.Array.FindAll(playerList, p => p != player); } }
     public static Room room;
     public static RoomInfo[] roomList;
     public static int sendRate;

@@ -59,7 +59,7 @@ public class RoomTests : World
     {
         PlayerLayoutGroup players = Lobby(false, ann, bob);
         Host.Broadcast("OnJoinedRoom");
-        Assert.Equal(2, Listings(players).Length);
+        Assert.Equal(new[] { "Ann", "Bob" }, Listings(players));
         Assert.False(GameObject.Find("Hosting"));
         GameObject.Find("Room").GetComponent<CurrentRoomCanvas>().OnClickStartDelayed();
         players.OnClickRoomState();
@@ -95,11 +95,13 @@ public class RoomTests : World
         Assert.Equal("Num players hosting: 1", count.text);
 
         GlobalVariables.userName = "Ann";
-        GlobalVariables.betAmount_P2P = 200;
+        GlobalVariables.betAmount_Doubles = 200;
         Make<MainCanvasManager>("Canvases", "_lobbyCanvas", Active("Lobby", typeof(LobbyCanvas)).GetComponent<LobbyCanvas>());
         UILabel label = Label();
-        RoomListing listing = Make<RoomListing>("Listing", "_buttonText", label);
-        UIButton button = listing.gameObject.AddComponent<UIButton>();
+        GameObject listing = Program.Make("Listing", typeof(UIButton), typeof(RoomListing));
+        Host.Set(listing.GetComponent<RoomListing>(), "_buttonText", label);
+        listing.SetActive(true);
+        UIButton button = listing.GetComponent<UIButton>();
         button.onClick.Add(new EventDelegate(() => { }));
         UnityEngine.UI.Text text = Active("Text", typeof(UnityEngine.UI.Text)).GetComponent<UnityEngine.UI.Text>();
         Make<RoomListing>("Named", "_rooomNameText", text);
@@ -107,7 +109,7 @@ public class RoomTests : World
         Assert.Equal("Ann : 200", label.text);
         Assert.Equal("name : Ann, BetAmount : 200", text.text);
 
-        Object.Destroy(listing.gameObject);
+        Object.Destroy(listing);
         Host.Frame();
         Assert.Empty(button.onClick);
     }
@@ -123,17 +125,16 @@ public class MatchTests : World
     private UILabel[] names, amounts;
 
     /// <summary>
-    /// Joins as Ann the master or Bob the guest, with the other player listed first, and loads the
-    /// match; the other client's calls are delivered through the returned view.
+    /// Joins as Ann the master or Bob the guest and loads the match; the other client's calls are
+    /// delivered through the returned view.
     /// </summary>
-    private PhotonView Join(bool master, bool alone = false)
+    private PhotonView Join(bool master)
     {
         PhotonNetwork.isMasterClient = master;
         PhotonNetwork.player = master ? ann : bob;
-        PhotonNetwork.playerList = alone ? new[] { bob } : new[] { master ? bob : ann, PhotonNetwork.player };
+        PhotonNetwork.playerList = new[] { ann, bob };
         PhotonNetwork.room = new Room();
         GlobalVariables.userName = PhotonNetwork.player.NickName;
-        GlobalVariables.userBalance = 1000;
         Host.scenes["scNetworkGame"] = Match;
         PhotonView view = Active("PlayerNetwork", typeof(PlayerNetwork)).GetComponent<PhotonView>();
         PhotonNetwork.LoadLevel("scNetworkGame");
@@ -199,8 +200,12 @@ public class MatchTests : World
     [Fact]
     public void Master_takes_the_stake_shows_the_bet_and_waits_for_the_opponent_before_its_turn()
     {
+        SelectionP2P selection = Program.Make("Selection", typeof(SelectionP2P)).GetComponent<SelectionP2P>();
+        selection.lblBetAmount = Label();
+        selection.BetMaxButton();
+        selection.PlayButtonClicked();
         PhotonView view = Join(true);
-        Assert.Equal(950f, GlobalVariables.userBalance);
+        Assert.Equal(8000f, GlobalVariables.userBalance);
         Assert.Single(Sent("RPC_LoadGameOthers"));
         Assert.Empty(Sent("RPC_CreatePlayer"));
         view.Receive("RPC_LoadedGameScene", bob);
@@ -208,7 +213,7 @@ public class MatchTests : World
         Assert.Equal(new[] { "Ann", "Ann", "Bob", "Bob" }, names.Select(n => n.text));
 
         Assert.True(betScreen.activeSelf);
-        Assert.Equal(new[] { "50", "100" }, amounts.Select(a => a.text));
+        Assert.Equal(new[] { "2000", "4000" }, amounts.Select(a => a.text));
         Host.Run(2.1f);
         Assert.Single(Sent("RPC_NotifyReady"));
         Host.Run(3f);
@@ -250,7 +255,7 @@ public class MatchTests : World
         Host.Run(4.7f);
         Assert.Equal("2", second.text);
         Assert.True(Shown(PanelManager.PANEL.WIN_PANEL));
-        Assert.Equal(1050f, GlobalVariables.userBalance);
+        Assert.Equal(10050f, GlobalVariables.userBalance);
         Assert.False(GameObject.Find("ClientDice"));
     }
 
@@ -278,35 +283,45 @@ public class MatchTests : World
         Assert.True(turn.gameObject.activeSelf);
         Assert.Equal("Opponent's Turn", turn.text);
         Assert.Single(Sent("RPC_NotifyReady"));
-        Assert.Equal(950f, GlobalVariables.userBalance);
+        Assert.Equal(9950f, GlobalVariables.userBalance);
     }
 
     [Fact]
     public void An_opponent_who_does_not_roll_is_rolled_for_with_the_result_inverted()
     {
-        totals = new[] { 8, 10 };
+        totals = new[] { 10 };
         PhotonView view = Join(true);
         view.Receive("RPC_NotifyReady");
-        Host.Run(7.5f);
-        Click(panels[0].GetComponent<UIButton>());
-        Host.Run(8f);
-        Assert.Single(Sent("RPC_RollDiceOpponent"));
-        Host.Run(18f);
-        Assert.Equal(2, Sent("RPC_RollDiceOpponent").Length);
+        Host.Run(6f);
+        Assert.True(Shown(PanelManager.PANEL.BUTTONROLL_MASTER));
+        Host.Run(10f);
+        Assert.False(Shown(PanelManager.PANEL.BUTTONROLL_MASTER));
+        Assert.Empty(Sent("RPC_RollDiceOpponent"));
+
+        view.Receive("RPC_RollDiceOpponent", 2, 4);
+        Assert.True(Host.RunUntil(() => Sent("RPC_RollDiceOpponent").Length == 1, 30f));
+        Host.Run(5f);
+        Assert.Equal("8", first.text);
         Assert.Equal("10", second.text);
         Assert.True(Shown(PanelManager.PANEL.LOSE_PANEL));
-        Assert.Equal(950f, GlobalVariables.userBalance);
+        Assert.Equal(9950f, GlobalVariables.userBalance);
     }
 
     [Fact]
     public void A_player_left_alone_has_the_opponents_turn_rolled_and_gets_its_own()
     {
         totals = new[] { 9 };
-        Join(false, true);
-        Assert.True(Host.RunUntil(() => Shown(PanelManager.PANEL.BUTTONROLL_GUEST), 30f));
+        Join(false);
+        PhotonNetwork.playerList = new[] { bob };
+        PhotonNetwork.isMasterClient = true;
+        Assert.True(Host.RunUntil(() => turn.gameObject.activeSelf, 10f));
+        Assert.Equal("Opponent's Turn", turn.text);
+        Assert.True(Host.RunUntil(() => Shown(PanelManager.PANEL.BUTTONROLL_MASTER), 30f));
         Assert.Equal("9", first.text);
         Assert.Single(Sent("RPC_RollDiceOpponent"));
         Assert.Equal(1, PlayerNetwork.Instance.user_turn);
+        Host.Run(11f);
+        Assert.True(Shown(PanelManager.PANEL.BUTTONROLL_MASTER));
     }
 
     [Fact]
@@ -322,7 +337,7 @@ public class MatchTests : World
         view.Receive("RPC_NotifyRematch");
         Host.Frame();
         Assert.NotSame(match, PlayerManagement.Instance);
-        Assert.Equal(900f, GlobalVariables.userBalance);
+        Assert.Equal(9900f, GlobalVariables.userBalance);
         Assert.Equal(2, Sent("RPC_LoadGameOthers").Length);
 
         GlobalVariables.userBalance = 10;
