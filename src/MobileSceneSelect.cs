@@ -33,7 +33,7 @@ public class MobileSceneSelect : MonoBehaviour
     {
         if(Application.platform == RuntimePlatform.Android)
         {
-            if (Input.GetKey(KeyCode.Escape))
+            if (Input.GetKeyDown(KeyCode.Escape))
             {
                 SceneManager.LoadScene("scLobby");
             }

@@ -53,7 +53,7 @@ public class MobileStartPosition : MonoBehaviour
         else
         {
             Vector3 pos = startValue;
-            pos.z = transform.position.z;
+            pos.z = transform.localPosition.z;
             transform.localPosition = pos;
         }
     }

@@ -45,13 +45,14 @@ public class PlayerLayoutGroup : MonoBehaviour
     void OnJoinedRoom()
     {
         Debug.Log("OnJoinedRoom");
-        // Clears every listing under this transform before the room's player list is rebuilt
-        // below.
+        // Clears every listing under this transform, and the list of them, before the room's player
+        // list is rebuilt below.
         foreach (Transform item in transform)
         {
             Debug.Log("onJoinedRoom : " + item.name);
             Destroy(item.gameObject);
         }
+        PlayerListings.Clear();
 
         if (MainCanvasManager.Instance.CurrentRoomCanvas != null)
         {

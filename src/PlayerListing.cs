@@ -24,8 +24,8 @@ public class PlayerListing : MonoBehaviour
     }
 
 	/// <summary>
-	/// Both labels show the given player's name, and slot 0 of playerName is overwritten with the
-	/// local userName each time.
+	/// Both labels show the given player's name, and playerName keeps it in the player's playerList
+	/// slot.
 	/// </summary>
 	public void ApplyPhotonPlayer(PhotonPlayer photonPlayer)
     {
@@ -41,6 +41,6 @@ public class PlayerListing : MonoBehaviour
             PlayerNameButton.text = photonPlayer.NickName;
         }
 
-        PlayerNetwork.Instance.playerName[0] = GlobalVariables.userName;
+        PlayerNetwork.Instance.playerName[System.Array.IndexOf(PhotonNetwork.playerList, photonPlayer)] = photonPlayer.NickName;
     }
 }

@@ -58,7 +58,7 @@ public class PlayerManagementNGUI : MonoBehaviour {
 		// spawn at 0.5.
 		float randomY = Random.Range (0f, 0f);
 
-		PhotonNetwork.Instantiate(System.IO.Path.Combine("Prefabs", "Dice"), Vector3.up * randomY, Quaternion.identity, 0);
+		PhotonNetwork.Instantiate("Prefabs/Dice", Vector3.up * randomY, Quaternion.identity, 0);
     }
 
     public void Guest_RollDiceButton()
@@ -71,7 +71,7 @@ public class PlayerManagementNGUI : MonoBehaviour {
 
 		float randomY = Random.Range (0.5f, 0.5f);
 
-		PhotonNetwork.Instantiate(System.IO.Path.Combine("Prefabs", "Dice"), Vector3.up * randomY, Quaternion.identity, 0);
+		PhotonNetwork.Instantiate("Prefabs/Dice", Vector3.up * randomY, Quaternion.identity, 0);
     }
 
     /// <summary>

@@ -55,7 +55,7 @@ public class SelectionP2P : MonoBehaviour
 	void Update ()
 	{
 		if (Application.platform == RuntimePlatform.Android) {
-			if (Input.GetKey (KeyCode.Escape)) {
+			if (Input.GetKeyDown (KeyCode.Escape)) {
 				BackButtonClicked ();
 			}
 		}

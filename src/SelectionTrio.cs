@@ -40,9 +40,7 @@ public class SelectionTrio : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        // GetKey fires on every frame while Escape is held, so LoadScene can be called more than
-        // once.
-        if (Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape))
+        if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape))
         {
             BackButtonClicked();
         }

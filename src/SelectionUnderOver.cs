@@ -56,7 +56,7 @@ public class SelectionUnderOver : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        if (Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape))
+        if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape))
         {
             BackButtonClicked();
         }

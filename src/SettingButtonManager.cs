@@ -61,7 +61,7 @@ public class SettingButtonManager : MonoBehaviour {
     // Update is called once per frame
     void Update () {
         // On Android, Back returns to scLobby even on web builds.
-        if (Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape))
+        if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape))
         {
             HomeButtonClicked();
         }

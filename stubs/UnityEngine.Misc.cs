@@ -79,7 +79,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static bool GetKey(KeyCode key) { return Host.keys.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return Host.keys.Contains(key); }
     }
 
     public static class Application

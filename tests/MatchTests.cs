@@ -35,10 +35,16 @@ public class RoomTests : World
     [Fact]
     public void Host_lists_itself_then_a_second_player_closes_the_room_and_starts_the_match()
     {
-        PlayerLayoutGroup players = Lobby(true, ann);
+        PlayerLayoutGroup players = Lobby(false, bob, ann);
+        Host.Broadcast("OnJoinedRoom");
+        players.OnClickLeaveRoom();
+        PhotonNetwork.isMasterClient = true;
+        PhotonNetwork.playerList = new[] { ann };
+        PhotonNetwork.room = new Room();
         Child(players.gameObject, "Old listing", true, typeof(UILabel));
         Host.Broadcast("OnJoinedRoom");
         Assert.Equal(new[] { "Ann" }, Listings(players));
+        Assert.Equal("", Scene());
         Assert.True(GameObject.Find("Hosting") && !GameObject.Find("Creating"));
         Assert.True(Sibling("Room") > Sibling("Lobby"));
 
@@ -51,7 +57,7 @@ public class RoomTests : World
         Host.Broadcast("OnPhotonPlayerConnected", bob);
         Assert.False(PhotonNetwork.room.IsOpen || PhotonNetwork.room.IsVisible);
         Assert.Equal("scNetworkGame", Scene());
-        Assert.Equal("Ann", PlayerNetwork.Instance.playerName[0]);
+        Assert.Equal(new[] { "Ann", "Bob" }, PlayerNetwork.Instance.playerName);
     }
 
     [Fact]
@@ -60,6 +66,7 @@ public class RoomTests : World
         PlayerLayoutGroup players = Lobby(false, ann, bob);
         Host.Broadcast("OnJoinedRoom");
         Assert.Equal(new[] { "Ann", "Bob" }, Listings(players));
+        Assert.Equal(new[] { "Ann", "Bob" }, PlayerNetwork.Instance.playerName);
         Assert.False(GameObject.Find("Hosting"));
         GameObject.Find("Room").GetComponent<CurrentRoomCanvas>().OnClickStartDelayed();
         players.OnClickRoomState();

@@ -53,6 +53,7 @@ public class LobbyTests : World
         Host.Press(KeyCode.Escape);
         Assert.Equal("scTrioMobile", Scene());
         Host.platform = RuntimePlatform.Android;
+        Host.Press(KeyCode.Escape);
         Host.Frame();
         Assert.Equal("scLobby", Scene());
     }
