@@ -31,7 +31,7 @@ public class Player_Doubles : MonoBehaviour {
 	/// Static, so the position in the prepared list survives scene reloads. It wraps after 1000
 	/// draws, so the list needs at least 1000 entries.
 	/// </summary>
-	private static int i = 0;
+	private static int randomIndex = 0;
 
     void Start () {
 		values = GameObject.Find ("DiceInfo").GetComponent<DiceValues_Doubles> ();
@@ -40,11 +40,11 @@ public class Player_Doubles : MonoBehaviour {
 		// Expected totals are 2 to 12. Faces are indices 0 to 5 (face value minus one), so each
 		// pair adds up to total minus 2. For example, 8 picks (1,5), (2,4), (3,3), (4,2) or (5,1),
 		// each equally likely, meaning 2+6 up to 6+2. Any other total leaves both indices at 0.
-		diceResultNum = GameObject.Find("Random").GetComponent<RandomNumber>().listRandomDoubles[i];
-		i++;
-		if (i == 1000)
+		diceResultNum = GameObject.Find("Random").GetComponent<RandomNumber>().listRandomDoubles[randomIndex];
+		randomIndex++;
+		if (randomIndex == 1000)
         {
-			i = 0;
+			randomIndex = 0;
         }
 
 		switch (diceResultNum) {

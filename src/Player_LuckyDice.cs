@@ -33,7 +33,7 @@ public class Player_LuckyDice : MonoBehaviour {
 	/// Static, so the position in the prepared list survives scene reloads. It wraps after 1000
 	/// draws, so the list needs at least 1000 entries.
 	/// </summary>
-	private static int i = 0;
+	private static int randomIndex = 0;
 
     void Start () {
 		values = GameObject.Find ("DiceInfo").GetComponent<DiceValues_LuckyDice> ();
@@ -41,11 +41,11 @@ public class Player_LuckyDice : MonoBehaviour {
 
         // Same mapping as the doubles mode: indices 0 to 5 adding up to total minus 2, one of the
         // listed splits picked uniformly. A total outside 2 to 12 leaves both indices at 0.
-        diceResultNum = GameObject.Find("Random").GetComponent<RandomNumber>().listRandomLuckyDice[i];
-        i++;
-        if (i == 1000)
+        diceResultNum = GameObject.Find("Random").GetComponent<RandomNumber>().listRandomLuckyDice[randomIndex];
+        randomIndex++;
+        if (randomIndex == 1000)
         {
-            i = 0;
+            randomIndex = 0;
         }
 
         switch (diceResultNum) {
