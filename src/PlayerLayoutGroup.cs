@@ -65,7 +65,7 @@ public class PlayerLayoutGroup : MonoBehaviour
             PlayerJoinedRoom(photonPlayers[i]);
             // Fills playerName by the index in playerList, so slot 0 is the first player Photon
             // lists.
-            PlayerNetwork.Instance.playerName[i] = photonPlayers[i].NickName.ToString();
+            PlayerNetwork.Instance.playerName[i] = photonPlayers[i].NickName;
         }
 
         if(PhotonNetwork.isMasterClient)
